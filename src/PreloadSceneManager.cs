@@ -19,7 +19,7 @@ public class PreloadSceneManager : MonoBehaviour
     /// </summary>
     private IEnumerator Start()
     {
-        LoadingImage.enabled = false;
+        LoadingImage.gameObject.SetActive(false);
 
         Color lColor = LogoImage.color;
 
@@ -51,8 +51,6 @@ public class PreloadSceneManager : MonoBehaviour
         yield return logoWaitTimer;
 
         LogoImage.gameObject.SetActive(false);
-        // The loading image was only disabled as a component, so activating its object alone may
-        // leave it hidden.
         LoadingImage.gameObject.SetActive(true);
 
         loadingWaitTimer = new WaitForSeconds(loadingWaitTime);
