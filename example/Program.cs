@@ -47,7 +47,7 @@ public static class Program
                 Engine.SetMousePosition(new Vector3(Number(words[1]), Number(words[2])));
                 break;
             case "click":
-                Find(words[1]).GetComponent<Button>().onClick.Invoke();
+                Find(words[1])?.GetComponent<Button>()?.onClick.Invoke();
                 break;
             case "show":
                 Show();
@@ -65,7 +65,7 @@ public static class Program
     /// </summary>
     public static GameObject Find(string name)
     {
-        return Engine.Objects.First(o => o.activeSelf && o.name == name);
+        return Engine.Objects.FirstOrDefault(o => o.activeSelf && o.name == name);
     }
 
     private static float Number(string word)
