@@ -32,9 +32,7 @@ public class EnemyController : MonoBehaviour
         // fresh object at the spawn position.
         CreatePatrolPoints();
 
-        // PatrolPoints[0] sits at the enemy's own position, so this local x is 0 and the test is
-        // false unless the points change.
-        if(PatrolPoints[0].InverseTransformPoint(transform.position).x < 0 && FlippedRight == true)
+        if(PatrolPoints[1].InverseTransformPoint(transform.position).x < 0 && FlippedRight == true)
         {
             transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, transform.localScale.z);
         }

@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -128,5 +131,99 @@ public class GameTests
 
         Type("frames 60");
         Assert.DoesNotContain(throughPlayerAndPart, Engine.Objects);
+    }
+
+    [Fact]
+    public void EnemyPatrolsFacingItsWayAndShootsThePlayerItSees()
+    {
+        Program.Start("Game_Scene");
+        // This seed puts the patrol point right of the spawn, the leg that the enemy walked backwards.
+        UnityEngine.Random.InitState(1);
+        Transform enemy = Program.Find("Enemy").transform;
+        Transform gun = Program.Find("EnemyGun").transform;
+        Transform player = Program.Find("Player").transform;
+        for (int i = 0; i < 95; i++)
+        {
+            float x = enemy.position.x, facing = enemy.localScale.x;
+            Type("frames 1");
+            if (enemy.position.x != x)
+            {
+                Assert.Equal(Math.Sign(facing), Math.Sign(enemy.position.x - x));
+            }
+        }
+        Assert.True(Program.Find("Enemy patrolPoint2").transform.position.x > -6);
+
+        player.position = enemy.position + new Vector3(2 * Math.Sign(enemy.localScale.x), 0);
+        Type("frames 2");
+        Vector3 stopped = enemy.position;
+        Type("frames 100");
+        Assert.Equal(stopped, enemy.position);
+        Assert.Null(Program.Find("UpBullet(Clone)"));
+        Assert.True(Vector3.Distance(gun.position, enemy.position + new Vector3(-Math.Sign(enemy.localScale.x), 1)) < 0.01f);
+        Assert.True(Vector3.Distance(gun.right, Direction(gun.position, player.position)) < 0.01f);
+
+        Type("frames 200");
+        Transform bullet = Program.Find("UpBullet(Clone)").transform;
+        Assert.True(Vector3.Distance(Direction(Vector3.zero, bullet.GetComponent<Rigidbody2D>().velocity), Direction(bullet.position, player.position)) < 0.01f);
+        Assert.Single(Engine.Objects, o => o.name == "UpBullet(Clone)");
+        Assert.NotEqual(stopped, enemy.position);
+    }
+
+    [Fact]
+    public void PartsAreCountedAndTheLastOpensTheFinishWindowAndPauses()
+    {
+        Program.Start("Game_Scene");
+        Text label = Get<Text>("UI");
+        Transform player = Program.Find("Player").transform;
+
+        Type("axis 1", "frames 170");
+        Assert.Null(Program.Find("Part1"));
+        Assert.Equal("Подобрано 1 елементов из 3", label.text);
+
+        Type("frames 60");
+        Assert.Equal("Подобрано 2 елементов из 3", label.text);
+        Assert.Null(Program.Find("FinishGameWindow"));
+
+        Type("frames 60");
+        Assert.Null(Program.Find("Part3"));
+        Assert.NotNull(Program.Find("FinishGameWindow"));
+        Assert.Equal(0, Time.timeScale);
+        Vector3 stopped = player.position;
+        Type("frames 10");
+        Assert.Equal(stopped, player.position);
+    }
+
+    [Fact]
+    public void HazardOpensTheFinishWindowAndPauses()
+    {
+        Program.Start("Game_Scene");
+        Type("press Space", "frames 10");
+        Assert.Null(Program.Find("FinishGameWindow"));
+
+        Type("frames 10");
+        Assert.NotNull(Program.Find("FinishGameWindow"));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void FinishWindowRestartsTheGameAfreshAndOpensMoreGames()
+    {
+        Program.Start("Game_Scene");
+        Type("axis 1", "frames 290", "axis 0", "frames 1");
+        TextWriter console = Console.Out;
+        StringWriter printed = new StringWriter();
+        Console.SetOut(printed);
+        Type("click MoreGamesButton");
+        Console.SetOut(console);
+        Assert.Contains("https://moregames.example/games", printed.ToString());
+
+        Type("click RestartButton");
+        Assert.Equal(1, Time.timeScale);
+        Type("frames 2");
+        Assert.Equal("Подобрано 0 елементов из 3", Get<Text>("UI").text);
+        Assert.NotNull(Program.Find("Part1"));
+        Assert.NotNull(Program.Find("Part3"));
+        Assert.Null(Program.Find("FinishGameWindow"));
+        Assert.Equal(Vector3.zero, Program.Find("Player").transform.position);
     }
 }

@@ -155,5 +155,10 @@ namespace UnityEngine
         {
             return minInclusive + (float)source.NextDouble() * (maxInclusive - minInclusive);
         }
+
+        public static void InitState(int seed)
+        {
+            source = new System.Random(seed);
+        }
     }
 }
