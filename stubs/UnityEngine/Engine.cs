@@ -31,12 +31,12 @@ namespace UnityEngine
         /// </summary>
         public static void SetField(Object target, string field, object value)
         {
-            Type type = target.GetType();
-            while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            FieldInfo info = null;
+            for (Type type = target.GetType(); info == null; type = type.BaseType)
             {
-                type = type.BaseType;
+                info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             }
-            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+            info.SetValue(target, value);
         }
 
         public static GameObject Prefab(GameObject gameObject)
@@ -135,7 +135,12 @@ namespace UnityEngine
 
         internal static List<CircleCollider2D> Colliders()
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<CircleCollider2D>().Where(c => c.enabled).ToList();
+            return ActiveComponents().OfType<CircleCollider2D>().Where(c => c.enabled).ToList();
+        }
+
+        internal static IEnumerable<Component> ActiveComponents()
+        {
+            return objects.Where(o => o.activeSelf).SelectMany(o => o.components);
         }
 
         private static void Load()
@@ -153,7 +158,7 @@ namespace UnityEngine
         /// </summary>
         private static void Step()
         {
-            foreach (Rigidbody2D body in objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D body in ActiveComponents().OfType<Rigidbody2D>().ToList())
             {
                 body.transform.position += (Vector3)body.velocity * Time.deltaTime;
             }
