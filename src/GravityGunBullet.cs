@@ -31,9 +31,10 @@ public class GravityGunBullet : MonoBehaviour
 
     private void MoveFinishAction()
     {
-        // Stops the destroy timer too, so a hit bullet stays disabled instead of destroyed.
+        // Stops the destroy timer too; a hit bullet is disabled at once and destroyed at frame end.
         StopAllCoroutines();
         gameObject.SetActive(false);
+        Destroy(gameObject);
     }
 
     private IEnumerator MoveBullet(Vector3 direction, float moveSpeed = 10, System.Action moveFinishAction = null)
@@ -42,9 +43,7 @@ public class GravityGunBullet : MonoBehaviour
 
         while (gameObject.activeSelf == true)
         {
-            // Speed is scaled by frame time, so at 10 and 60 fps it moves about 0.17 units per
-            // second.
-            _rigidbody.velocity = direction * moveSpeed * Time.deltaTime;
+            _rigidbody.velocity = direction * moveSpeed;
 
             yield return null;
         }

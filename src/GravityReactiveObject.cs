@@ -40,9 +40,7 @@ public class GravityReactiveObject : MonoBehaviour, IGravityObject
     {
         while (gameObject.activeSelf == true && gState != GravityState.Normal)
         {
-            // Velocity is scaled by frame time, so with GravityPower 5 at 60 fps the speed is
-            // about 0.083 units per second.
-            _rigidbody.velocity = direction * GravityPower * Time.deltaTime;
+            _rigidbody.velocity = direction * GravityPower;
 
             yield return null;
         }

@@ -48,9 +48,7 @@ public class PlayerController : MonoBehaviour
 
         // Animator receives the input magnitude from 0 to 1, not the real body speed.
         _animator.SetFloat("RBVelocity", Math.Abs(input));
-        // Multiplying by deltaTime inside FixedUpdate makes the force small, e.g. 10 * 0.02 = 0.2
-        // at full input.
-        _rigidbody.AddForce(new Vector2(input * MaxMoveSpeed * Time.deltaTime, 0), ForceMode2D.Force);
+        _rigidbody.AddForce(new Vector2(input * MaxMoveSpeed, 0), ForceMode2D.Force);
     }
 
     private void Update()

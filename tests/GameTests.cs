@@ -52,6 +52,7 @@ public class GameTests
 
         Type("axis -1", "frames 20");
         Assert.True(player.position.x < 0);
+        Assert.Equal(-4, body.velocity.x, 3);
         Assert.True(player.localScale.x < 0);
         Assert.Equal(1, animator.GetFloat("RBVelocity"));
 
@@ -73,7 +74,8 @@ public class GameTests
         Type("frames 1");
         Assert.InRange(camera.position.y, 0.1f, 0.9f);
 
-        Type("axis 1", "frames 100");
+        Type("axis 1", "frames 10", "axis -1", "frames 10", "axis 0", "frames 100");
+        Assert.True(Program.Find("Player").transform.position.x > 0.3f);
         Assert.True(Vector3.Distance(camera.position, Program.Find("Player").transform.position + new Vector3(0, 1, -10)) < 0.05f);
     }
 
@@ -93,10 +95,10 @@ public class GameTests
         {
             Type("press " + key, "frames 1");
             Assert.True(Vector3.Distance(Program.Find(bullet).transform.position, gun.position) < 0.01f);
-            Assert.True(Vector3.Distance(Direction(Vector3.zero, Get<Rigidbody2D>(bullet).velocity), toCursor) < 0.01f);
+            Assert.True(Vector3.Distance(Get<Rigidbody2D>(bullet).velocity, toCursor * 10) < 0.1f);
         }
 
-        Type("axis -1", "frames 40");
+        Type("axis -1", "frames 1", "axis 0", "frames 40");
         Assert.True(Vector3.Distance(gun.position, player.position + new Vector3(1, 1)) < 0.05f);
     }
 
@@ -106,25 +108,26 @@ public class GameTests
         Program.Start("Game_Scene");
         Rigidbody2D crate1 = Get<Rigidbody2D>("Crate1");
         Rigidbody2D crate2 = Get<Rigidbody2D>("Crate2");
-        Type("frames 30", "mouse 340 390", "press Mouse0", "frames 1", "mouse 250 300", "press Mouse1", "frames 50", "press Mouse2", "frames 1", "mouse 520 240", "press Mouse2", "frames 1");
+        Type("frames 30", "mouse 340 390", "press Mouse0", "frames 1", "mouse 250 300", "press Mouse1", "frames 1", "press Mouse2", "frames 1", "mouse 520 240", "press Mouse2", "frames 1");
         GameObject up = Program.Find("UpBullet(Clone)");
         GameObject down = Program.Find("DownBullet(Clone)");
         GameObject stop = Program.Find("NormalBullet(Clone)");
         GameObject throughPlayerAndPart = Engine.Objects.Last(o => o.name == "NormalBullet(Clone)");
 
-        Type("frames 170");
+        Type("frames 2");
         Assert.False(up.activeSelf);
         Assert.False(down.activeSelf);
         Assert.True(stop.activeSelf);
-        Assert.True(crate1.velocity.y > 0);
-        Assert.True(crate2.velocity.y < 0);
+        Assert.Equal(5, crate1.velocity.y);
+        Assert.Equal(-5, crate2.velocity.y);
 
-        Type("frames 60");
+        Type("frames 2");
         Assert.False(stop.activeSelf);
         Assert.Equal(0, crate2.velocity.y);
+        Assert.True(crate2.transform.position.y < 1);
         Assert.True(crate1.velocity.y > 0);
 
-        Type("frames 470");
+        Type("frames 690");
         Assert.True(throughPlayerAndPart.activeSelf);
         Assert.True(throughPlayerAndPart.transform.position.x > 1.5f);
         Assert.NotNull(Program.Find("Part1"));
@@ -162,7 +165,7 @@ public class GameTests
         Assert.True(Vector3.Distance(gun.position, enemy.position + new Vector3(-Math.Sign(enemy.localScale.x), 1)) < 0.01f);
         Assert.True(Vector3.Distance(gun.right, Direction(gun.position, player.position)) < 0.01f);
 
-        Type("frames 200");
+        Type("frames 151");
         Transform bullet = Program.Find("UpBullet(Clone)").transform;
         Assert.True(Vector3.Distance(Direction(Vector3.zero, bullet.GetComponent<Rigidbody2D>().velocity), Direction(bullet.position, player.position)) < 0.01f);
         Assert.Single(Engine.Objects, o => o.name == "UpBullet(Clone)");
@@ -176,15 +179,15 @@ public class GameTests
         Text label = Get<Text>("UI");
         Transform player = Program.Find("Player").transform;
 
-        Type("axis 1", "frames 170");
+        Type("axis 1", "frames 10", "axis 0", "frames 25");
         Assert.Null(Program.Find("Part1"));
         Assert.Equal("Подобрано 1 елементов из 3", label.text);
 
-        Type("frames 60");
+        Type("frames 25");
         Assert.Equal("Подобрано 2 елементов из 3", label.text);
         Assert.Null(Program.Find("FinishGameWindow"));
 
-        Type("frames 60");
+        Type("frames 25");
         Assert.Null(Program.Find("Part3"));
         Assert.NotNull(Program.Find("FinishGameWindow"));
         Assert.Equal(0, Time.timeScale);
