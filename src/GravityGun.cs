@@ -94,8 +94,7 @@ public class GravityGun : WeaponEntity
         Vector3 mouse = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y));
         // Atan2 gives the angle from +x, e.g. a target up and right at (1,1) gives 45 degrees.
         float angle = Mathf.Atan2(mouse.y - transform.position.y, mouse.x - transform.position.x);
-        float angle2 = Mathf.Rad2Deg * angle;
-        transform.rotation = Quaternion.Euler(0, 0, angle2);
+        transform.rotation = Quaternion.Euler(0, 0, Mathf.Rad2Deg * angle);
     }
 
     public void LookAtTarget2D(Transform target)
@@ -103,8 +102,7 @@ public class GravityGun : WeaponEntity
         if (target != null)
         {
             float angle = Mathf.Atan2(target.position.y - transform.position.y, target.position.x - transform.position.x);
-            float angle2 = Mathf.Rad2Deg * angle;
-            transform.rotation = Quaternion.Euler(0, 0, angle2);
+            transform.rotation = Quaternion.Euler(0, 0, Mathf.Rad2Deg * angle);
         }
     }
 
